@@ -1,0 +1,78 @@
+using Attacks;
+using AttackMessages;
+using UnityEngine;
+using static AttackMessages.AttackResultMessage;
+
+namespace Equipments
+{
+    /// <summary>
+    /// One-time triggers at below 60% and below 20% of the holder's max HP, each zeroing slots 0,
+    /// 1, 3, 4, 6 and 7 on both actors.
+    /// </summary>
+    public class JinSeMiSa : Equipment
+    {
+        /// <summary>
+        /// Each flag is set once per battle, so each threshold fires at most once until Reset.
+        /// </summary>
+        public bool under60;
+        public bool under20;
+
+        public JinSeMiSa(int counts) {
+            id = 49;
+            name = "Golden Missa";
+            description = "The first time your HP becomes less than 60% and 20%, all the status count of you and enemy will be set to zero.";
+            this.counts = counts;
+            under60 = false;
+            under20 = false;
+        }
+
+        public override void Reset()
+        {
+            under20 = false;
+            under60 = false;
+        }
+
+        public override void SkillJudgeWhileBeingHitted(HittedMessage hittedMessage)
+        {
+            // Thresholds are truncated: maxHP 1001 gives 600. The check runs when a hit is taken,
+            // so it depends on whether nowHP already includes this hit at that point.
+            if(!under60 && hittedMessage.defenderStatus.nowHP < (int)(0.6f*hittedMessage.defenderStatus.maxHP))
+            {
+                under60 = true;
+                // Slots 2 and 5 are left untouched on both actors.
+                hittedMessage.aTTackerStatus.buffs[0].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[1].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[3].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[4].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[6].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[7].ttl = 0;
+
+                hittedMessage.defenderStatus.buffs[0].ttl = 0;
+                hittedMessage.defenderStatus.buffs[1].ttl = 0;
+                hittedMessage.defenderStatus.buffs[3].ttl = 0;
+                hittedMessage.defenderStatus.buffs[4].ttl = 0;
+                hittedMessage.defenderStatus.buffs[6].ttl = 0;
+                hittedMessage.defenderStatus.buffs[7].ttl = 0;
+            }
+            // Not an else branch: one large hit that crosses both thresholds runs both blocks in
+            // the same call.
+            if (!under20 && hittedMessage.defenderStatus.nowHP < (int)(0.2f * hittedMessage.defenderStatus.maxHP))
+            {
+                under20 = true;
+                hittedMessage.aTTackerStatus.buffs[0].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[1].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[3].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[4].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[6].ttl = 0;
+                hittedMessage.aTTackerStatus.buffs[7].ttl = 0;
+
+                hittedMessage.defenderStatus.buffs[0].ttl = 0;
+                hittedMessage.defenderStatus.buffs[1].ttl = 0;
+                hittedMessage.defenderStatus.buffs[3].ttl = 0;
+                hittedMessage.defenderStatus.buffs[4].ttl = 0;
+                hittedMessage.defenderStatus.buffs[6].ttl = 0;
+                hittedMessage.defenderStatus.buffs[7].ttl = 0;
+            }
+        }
+    }
+}
