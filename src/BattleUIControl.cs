@@ -49,21 +49,21 @@ public class BattleUIControl : MonoBehaviour
         setHPUI(isChangePlayer, actorStatus.maxHP, actorStatus.nowHP);
         if (isChangePlayer)
         {
-            // Buff turns are read by indexing buffs with each BuffType value, so buffs needs an
+            // Buff turns are read by indexing buffs with each BuffNames value, so buffs needs an
             // entry at every listed index. The enemy text below repeats this layout and must
             // change with it.
             playerStatusText.text = "ATK: " + actorStatus.atk + "\nDEF: " + actorStatus.def +
                                     "\nDDG: " + actorStatus.ddg + "\nHit Rate: " + actorStatus.hitRate +
                                     "\nCritical Chance: " + actorStatus.criticalChance + "\nCrit Mult: " + actorStatus.critRate +
 
-                                    "\nBleeding: " + actorStatus.buffs[(int)Buff.BuffType.BLEED].ttl +
-                                    "\nDizzy: " + actorStatus.buffs[(int)Buff.BuffType.DIZZY].ttl +
-                                    "\nFragile: " + actorStatus.buffs[(int)Buff.BuffType.FRAGILE].ttl +
-                                    "\nPoisoned: " + actorStatus.buffs[(int)Buff.BuffType.POISON].ttl +
-                                    "\nAgile: " + actorStatus.buffs[(int)Buff.BuffType.SPEED].ttl +
-                                    "\nFatigued: " + actorStatus.buffs[(int)Buff.BuffType.FATIGUE].ttl +
-                                    "\nImmortal: " + actorStatus.buffs[(int)Buff.BuffType.IMMORTAL].ttl +
-                                    "\nWounded: " + actorStatus.buffs[(int)Buff.BuffType.WOUNDED].ttl;
+                                    "\nBleeding: " + actorStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl +
+                                    "\nDizzy: " + actorStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl +
+                                    "\nFragile: " + actorStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl +
+                                    "\nPoisoned: " + actorStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl +
+                                    "\nAgile: " + actorStatus.buffs[(int)Buffs.BuffNames.Swift].ttl +
+                                    "\nFatigued: " + actorStatus.buffs[(int)Buffs.BuffNames.Tired].ttl +
+                                    "\nImmortal: " + actorStatus.buffs[(int)Buffs.BuffNames.Undying].ttl +
+                                    "\nWounded: " + actorStatus.buffs[(int)Buffs.BuffNames.Injured].ttl;
 
         }
         else
@@ -72,14 +72,14 @@ public class BattleUIControl : MonoBehaviour
                                     "\nDDG: " + actorStatus.ddg + "\nHit Rate: " + actorStatus.hitRate +
                                     "\nCritical Chance: " + actorStatus.criticalChance + "\nCrit Mult: " + actorStatus.critRate +
 
-                                    "\nBleeding: " + actorStatus.buffs[(int)Buff.BuffType.BLEED].ttl +
-                                    "\nDizzy: " + actorStatus.buffs[(int)Buff.BuffType.DIZZY].ttl +
-                                    "\nFragile: " + actorStatus.buffs[(int)Buff.BuffType.FRAGILE].ttl +
-                                    "\nPoisoned: " + actorStatus.buffs[(int)Buff.BuffType.POISON].ttl +
-                                    "\nAgile: " + actorStatus.buffs[(int)Buff.BuffType.SPEED].ttl +
-                                    "\nFatigued: " + actorStatus.buffs[(int)Buff.BuffType.FATIGUE].ttl +
-                                    "\nImmortal: " + actorStatus.buffs[(int)Buff.BuffType.IMMORTAL].ttl +
-                                    "\nWounded: " + actorStatus.buffs[(int)Buff.BuffType.WOUNDED].ttl;
+                                    "\nBleeding: " + actorStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl +
+                                    "\nDizzy: " + actorStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl +
+                                    "\nFragile: " + actorStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl +
+                                    "\nPoisoned: " + actorStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl +
+                                    "\nAgile: " + actorStatus.buffs[(int)Buffs.BuffNames.Swift].ttl +
+                                    "\nFatigued: " + actorStatus.buffs[(int)Buffs.BuffNames.Tired].ttl +
+                                    "\nImmortal: " + actorStatus.buffs[(int)Buffs.BuffNames.Undying].ttl +
+                                    "\nWounded: " + actorStatus.buffs[(int)Buffs.BuffNames.Injured].ttl;
 
         }
     }

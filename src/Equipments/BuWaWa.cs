@@ -15,7 +15,7 @@ namespace Equipments
 
         public override void SkillJudgeWhileHittedEnemy(AttackMessages.HittedMessage hittedMessage)
         {
-            var a = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fatigued].isHasTTL();
+            var a = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
             var b = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
             // The enemy needs both buffs. With 500 max HP and 3 copies, 500 * 3 / 100 adds 15
             // damage.

@@ -21,7 +21,7 @@ namespace Equipments
                 {
                     if(Random.value < 0.3f)
                     {
-                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Bleed].AddTTL(1);
+                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Blooding].AddTTL(1);
                     }
                 }
                 

@@ -22,7 +22,7 @@ namespace Equipments
                 {
                     if(Random.value < 0.3f)
                     {
-                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poison].AddTTL(1);
+                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].AddTTL(1);
                     }
                 }
             }

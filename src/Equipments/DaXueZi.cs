@@ -24,7 +24,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.2f )
                     {
-                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Agile].AddTTL(1);
+                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Swift].AddTTL(1);
                     }
                 }
             }

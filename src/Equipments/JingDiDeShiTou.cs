@@ -26,11 +26,11 @@ namespace Equipments
 
         public override void SkillJudgeWhenTurnBegin(Actor.ActorStatus equipmentHolder, Actor.ActorStatus oppositeOne)
         {   
-            var a = oppositeOne.buffs[(int)Buffs.BuffNames.Poison].isHasTTL();
-            var b = oppositeOne.buffs[(int)Buffs.BuffNames.Wounded].isHasTTL();
+            var a = oppositeOne.buffs[(int)Buffs.BuffNames.Poisoning].isHasTTL();
+            var b = oppositeOne.buffs[(int)Buffs.BuffNames.Injured].isHasTTL();
             var c = oppositeOne.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
-            var d = oppositeOne.buffs[(int)Buffs.BuffNames.Bleed].isHasTTL();
-            var e = oppositeOne.buffs[(int)Buffs.BuffNames.Fatigued].isHasTTL();
+            var d = oppositeOne.buffs[(int)Buffs.BuffNames.Blooding].isHasTTL();
+            var e = oppositeOne.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
             // Any one of the five buffs is enough to turn the bonus on.
             var isArandStatusExsit = a||b||c||d||e;
             

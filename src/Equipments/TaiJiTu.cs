@@ -1,4 +1,3 @@
-using Attacks;
 using AttackMessages;
 using UnityEngine;
 using static AttackMessages.AttackResultMessage;

@@ -15,7 +15,7 @@ namespace Equipments
         public override void SkillJudgeWhenBattleBegin(Actor.ActorStatus actorStatus)
         {
             // Lowers the holder's own Fatigued effect once per battle. Three copies take off 0.3.
-            actorStatus.buffs[(int)Buffs.BuffNames.Fatigued].effect -= 0.1f * counts;
+            actorStatus.buffs[(int)Buffs.BuffNames.Tired].effect -= 0.1f * counts;
         }
     }
 }

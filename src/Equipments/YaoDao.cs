@@ -1,5 +1,4 @@
 using static AttackMessages.AttackResultMessage;
-using Attacks;
 using AttackMessages;
 using UnityEngine;
 
