@@ -63,13 +63,13 @@ public class ActorAttack : MonoBehaviour
     private void RecieveReadyToBeHitMessage(AttackMessages.ReadyToBeHitMessage readyToBeHitMessage)
     {
         AttackMessages.AttackStatus attackStatus = readyToBeHitMessage.attackStatus;
+        Actor.ActorStatus defenderActorStatus = gameObject.GetComponent<Actor.ActorStatus>();
         // judge whether the defender dodged the attack
-        bool isDodge = UnityEngine.Random.value < attackStatus.ddg ? true : false;
+        bool isDodge = UnityEngine.Random.value < defenderActorStatus.ddg ? true : false;
         // damage = att - def
-        int damage = (int)(attackStatus.atk * (readyToBeHitMessage.isCrit ? attackStatus.critRate : 1) - attackStatus.def);
+        int damage = (int)(attackStatus.atk * (readyToBeHitMessage.isCrit ? attackStatus.critRate : 1) - defenderActorStatus.def);
 
         // genarate the hitted message
-        Actor.ActorStatus defenderActorStatus = gameObject.GetComponent<Actor.ActorStatus>();
         // Example damage with atk 100, def 20, critRate 1.2: a crit gives (int)(120 - 20) = 100
         // and a normal hit gives 80. The cast truncates toward zero.
         AttackMessages.HittedMessage hittedMessage = new AttackMessages.
