@@ -1,0 +1,4 @@
+using Xunit;
+
+// The stand-in engine's world is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
