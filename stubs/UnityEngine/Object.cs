@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine, not the engine: objects, components and messages.
+// A stand-in for the Unity engine, not the engine: objects, components, messages and the frame loop.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -82,8 +82,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject gameObject = target as GameObject ?? (target as Component)?.gameObject;
-            Engine.kept.Add(gameObject);
+            Engine.kept.Add((GameObject)target);
         }
 
         /// <summary>
@@ -91,10 +90,10 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = ((Component)(Object)original).gameObject;
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.SetActive(source.activeSelf);
-            Object result = copy;
+            Object result = null;
             foreach (Component component in source.components)
             {
                 Component clone = (Component)component.MemberwiseClone();
