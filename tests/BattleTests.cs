@@ -120,7 +120,9 @@ public class BattleTests
     public void FragileAndTiredHalveOnceAndRestoreTheAmountTaken()
     {
         Scenes.BattleScene battle = Game.Battle(1);
-        Game.Sure(battle.playerStatus, false, false);
+        Game.Sure(battle.playerStatus, true, false);
+        Game.Sure(battle.enemyStatus, true, false);
+        battle.enemyStatus.def = 0;
         battle.playerStatus.def = 75;
         battle.playerStatus.atk = 25;
         battle.playerStatus.buffs[(int)BuffNames.Fragile].ttl = 2;
@@ -129,14 +131,17 @@ public class BattleTests
         Game.Turn(battle, true);
         Assert.Equal(38, battle.playerStatus.def);
         Assert.Equal(13, battle.playerStatus.atk);
+        Assert.Equal(987, battle.enemyStatus.nowHP);
         Game.Turn(battle, true);
         Assert.Equal(38, battle.playerStatus.def);
         Assert.Equal(13, battle.playerStatus.atk);
+        Assert.Equal(974, battle.enemyStatus.nowHP);
         battle.playerStatus.def += 10;
         battle.playerStatus.atk += 10;
         Game.Turn(battle, true);
         Assert.Equal(85, battle.playerStatus.def);
         Assert.Equal(35, battle.playerStatus.atk);
+        Assert.Equal(939, battle.enemyStatus.nowHP);
     }
 
     [Fact]

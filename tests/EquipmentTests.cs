@@ -149,7 +149,7 @@ public class EquipmentTests
         Scenes.BattleScene battle = Game.Battle(1, new[] { 49 });
         Game.Sure(battle.enemyStatus, true, false);
         battle.playerStatus.ddg = 0;
-        battle.enemyStatus.atk = 40;
+        battle.enemyStatus.atk = 60;
         battle.playerStatus.nowHP = 601;
 
         foreach (Actor.ActorStatus status in new[] { battle.playerStatus, battle.enemyStatus })
@@ -178,20 +178,30 @@ public class EquipmentTests
     [Fact]
     public void EachBattleStartsFromClearedItemState()
     {
-        Game.Battle(1, new[] { 11, 23, 44 });
+        Scenes.BattleScene battle = Game.Battle(1, new[] { 11, 23, 31, 44 });
         DuYaDeYuMao feather = (DuYaDeYuMao)PlayerData.Instance.EquipmentList[10];
         BanJia plate = (BanJia)PlayerData.Instance.EquipmentList[22];
         SangZhong knell = (SangZhong)PlayerData.Instance.EquipmentList[43];
         feather.triggerNum = 0;
         plate.isTriggered = true;
         knell.counter = 15;
+        Game.Sure(battle.playerStatus, true, true);
+        Game.Sure(battle.enemyStatus, true, false);
+        Game.Exchange(battle, true);
+        Game.Exchange(battle, true);
+        Assert.Equal(1.4f, battle.playerStatus.critRate, 4);
 
-        Scenes.Battle.main.SceneLoadScript.LoadScene("Battle");
+        battle.main.SceneLoadScript.LoadScene("Battle");
         Scenes.Frames(8);
+        battle = Scenes.Battle;
+        Game.Sure(battle.playerStatus, true, false);
+        Game.Sure(battle.enemyStatus, true, false);
+        Game.Exchange(battle, true);
 
         Assert.Equal(3, feather.triggerNum);
         Assert.False(plate.isTriggered);
         Assert.Equal(0, knell.counter);
-        Assert.Equal(100, Scenes.Battle.playerStatus.atk);
+        Assert.Equal(100, battle.playerStatus.atk);
+        Assert.Equal(1.2f, battle.playerStatus.critRate, 4);
     }
 }

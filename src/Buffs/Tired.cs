@@ -36,6 +36,7 @@ namespace Buffs
                     // reach 25.
                     tiredCounts = (int)(attackMessage.aTTackerStatus.atk * effect);
                     attackMessage.aTTackerStatus.atk -= tiredCounts;
+                    attackMessage.attackStatus.atk -= tiredCounts;
                     Debug.Log("atk下降");
                     isTired = true;
                 }
@@ -48,6 +49,7 @@ namespace Buffs
                 if (isTired)
                 {
                     attackMessage.aTTackerStatus.atk += tiredCounts;
+                    attackMessage.attackStatus.atk += tiredCounts;
                     Debug.Log("atk回复");
                     isTired = false;
                 }

@@ -28,6 +28,7 @@ namespace Equipments
         public override void Reset()
         {
             isTakingEffect = false;
+            effect = 0;
         }
 
         public override void SkillJudgeWhileHittedEnemy(HittedMessage hittedMessage)
