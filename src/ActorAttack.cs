@@ -93,6 +93,9 @@ public class ActorAttack : MonoBehaviour
             gameObject.GetComponent<Animator>().Play("hitted");
         }
 
+        // A hit never heals: damage that the defence or the hooks took below zero counts as 0.
+        hittedMessage.damage = hittedMessage.damage < 0 ? 0 : hittedMessage.damage;
+
         // send the hitted message to main control
         GameObject mainControl = GameObject.Find("MainControl");
         // MainControl applies damage and isDodge from this same message, so any change the hooks

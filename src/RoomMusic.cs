@@ -7,8 +7,12 @@ public class RoomMusic : MonoBehaviour
 
     private void Awake()
     {
-        // Each instance persists across scene loads. A later copy is not destroyed; it replaces
-        // the static reference.
+        // Only the first instance persists across scene loads; a later copy is destroyed.
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         instance = this;
         DontDestroyOnLoad(gameObject);
     }

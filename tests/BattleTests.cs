@@ -43,6 +43,11 @@ public class BattleTests
         battle.playerStatus.criticalChance = 1;
         Game.Exchange(battle, true);
         Assert.Equal(880, battle.enemyStatus.nowHP);
+
+        battle.playerStatus.criticalChance = 0;
+        battle.enemyStatus.def = 150;
+        Game.Exchange(battle, true);
+        Assert.Equal(880, battle.enemyStatus.nowHP);
     }
 
     [Fact]

@@ -52,6 +52,16 @@ public class EquipmentTests
         plate.SkillJudgeWhenTurnBegin(holder, other);
         plate.SkillJudgeWhenBattleBegin(holder);
         Assert.Equal(100, holder.atk);
+
+        battle = Game.Battle(1, new[] { 10 });
+        Game.Sure(battle.playerStatus, false, false);
+        Game.Sure(battle.enemyStatus, false, false);
+        Game.Turn(battle, true);
+        Game.Turn(battle, false);
+        Assert.Equal(0.02f, battle.playerStatus.criticalChance);
+        Game.Turn(battle, true);
+        Game.Turn(battle, false);
+        Assert.Equal(0.02f, battle.playerStatus.criticalChance);
     }
 
     [Fact]
@@ -88,6 +98,19 @@ public class EquipmentTests
         Game.Turn(battle, false);
         Game.Turn(battle, true);
         Assert.Equal(1000 - 80 - 120, battle.enemyStatus.nowHP);
+        Assert.Equal(1, battle.playerStatus.buffs[(int)BuffNames.Tired].ttl);
+
+        battle = Game.Battle(1, new[] { 14 });
+        Game.Sure(battle.playerStatus, false, false);
+        Game.Sure(battle.enemyStatus, false, false);
+        Game.Turn(battle, true);
+        Game.Turn(battle, false);
+        Game.Turn(battle, true);
+        Assert.Equal(0, battle.playerStatus.buffs[(int)BuffNames.Tired].ttl);
+        battle.playerStatus.hitRate = 1;
+        Game.Turn(battle, false);
+        Game.Turn(battle, true);
+        Assert.Equal(1000 - 120, battle.enemyStatus.nowHP);
         Assert.Equal(1, battle.playerStatus.buffs[(int)BuffNames.Tired].ttl);
 
         LunHuiMiaoBiao samsara = new LunHuiMiaoBiao(3);

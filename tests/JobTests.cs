@@ -191,6 +191,10 @@ public class JobTests
         Assert.True(game.gameObject != null);
         Assert.Same(game.roomManager, RoomManager.Instance);
         Assert.True(room.ui == null);
+
+        Scenes.Add<RoomMusic>("RoomMusic");
+        Scenes.Frames(1);
+        Assert.Single(Object.FindObjectsOfType<RoomMusic>());
     }
 
     [Fact]

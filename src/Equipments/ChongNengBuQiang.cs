@@ -30,9 +30,9 @@ namespace Equipments
 
         public override void SkillJudgeWhileHittedEnemy(AttackMessages.HittedMessage hittedMessage)
         {
-            // Fires on a hit that lands when exactly three turn starts have passed, then restarts
+            // Fires on a hit that lands when at least three turn starts have passed, then restarts
             // the count.
-            if(turnCounter == 3)
+            if(turnCounter >= 3 && hittedMessage.isHit && !hittedMessage.isDodge)
             {
                 // A 200 damage hit becomes 300 with 1 copy and 400 with 2 copies.
                 hittedMessage.damage += hittedMessage.damage * counts * 50 / 100;

@@ -10,6 +10,7 @@ namespace Equipments
         /// finishes.
         /// </summary>
         public bool isTriggered;
+        public float effect;
 
         public ShengShangXianSu(int counts)
         {
@@ -23,14 +24,16 @@ namespace Equipments
         public override void Reset()
         {
             isTriggered = false;
+            effect = 0;
         }
 
         public override void SkillJudgeWhenTurnBegin(Actor.ActorStatus equipmentHolder, Actor.ActorStatus oppositeOne)
         {
-            if(isTriggered)
+            if(isTriggered && effect == 0)
             {
-                // Applied at each turn start while the flag is set. Three copies add 0.06.
-                equipmentHolder.criticalChance += 0.02f*counts;
+                // Applied once, at the first turn start after the flag is set. Three copies add 0.06.
+                effect = 0.02f*counts;
+                equipmentHolder.criticalChance += effect;
             }
         }
 
@@ -39,6 +42,9 @@ namespace Equipments
             if(isTriggered)
             {
                 isTriggered = false;
+                // The holder's next attack has used the bonus, so it is taken back.
+                attackResultMessage.aTTackerStatus.criticalChance -= effect;
+                effect = 0;
             }
 
             // A miss and a dodge both set the flag.
