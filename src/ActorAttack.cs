@@ -80,7 +80,7 @@ public class ActorAttack : MonoBehaviour
 
         // When the attacker is dizzy, the hooks and the hit animation are skipped, but the hitted
         // message is still sent so the turn chain completes.
-        if (!readyToBeHitMessage.aTTackerStatus.isDizzy)
+        if (!readyToBeHitMessage.attackerStatus.isDizzy)
         {
             // The order is attacker equipment, defender equipment, attacker buffs, defender buffs.
             // Each later hook sees the changes earlier ones made to hittedMessage.
@@ -121,7 +121,7 @@ public class ActorAttack : MonoBehaviour
 
     private void BuffJudgeWhileHittedEnemy(AttackMessages.HittedMessage hittedMessage)
     {
-        foreach (Buffs.Buff buff in hittedMessage.aTTackerStatus.buffs)
+        foreach (Buffs.Buff buff in hittedMessage.attackerStatus.buffs)
         {
             buff.BuffJudgeWhileHittedEnemy(hittedMessage);
         }

@@ -223,7 +223,7 @@ public class BattleMainControl : MonoBehaviour
         bool isHit = UnityEngine.Random.value < attackMessage.attackStatus.hitRate ? true : false;
         bool isCrit = UnityEngine.Random.value < attackMessage.attackStatus.criticalChance ? true : false;
 
-        bool isDizzy = attackMessage.aTTackerStatus.isDizzy;
+        bool isDizzy = attackMessage.attackerStatus.isDizzy;
 
         // generate the ready to be hit message, and send it to another person
         AttackMessages.ReadyToBeHitMessage readyToBeHitMessage = new AttackMessages.ReadyToBeHitMessage(attackMessage, isHit, isCrit);
@@ -254,7 +254,7 @@ public class BattleMainControl : MonoBehaviour
     {
         // Damage lands only if the attacker is not dizzy, the attack hit and it wasn't dodged. An
         // AttackResultMessage is sent in every case so AttackFinish is reached.
-        if (!hittedMessage.aTTackerStatus.isDizzy)
+        if (!hittedMessage.attackerStatus.isDizzy)
         {
             if (hittedMessage.isHit)
             {

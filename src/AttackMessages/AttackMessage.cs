@@ -63,22 +63,22 @@ namespace AttackMessages
     public class AttackMessage
     {
         /// <summary>
-        /// attackStatus is a per-attack snapshot; aTTackerStatus is the live actor, and buffs
+        /// attackStatus is a per-attack snapshot; attackerStatus is the live actor, and buffs
         /// change it directly.
         /// </summary>
         public AttackStatus attackStatus;
-        public ActorStatus aTTackerStatus;
+        public ActorStatus attackerStatus;
         public AttackMessage(AttackMessage attackMessage)
         {
             // Each stage message gets its own AttackStatus copy, so changes at one stage don't
             // reach earlier messages, but the actor reference stays shared.
             this.attackStatus = new AttackStatus(attackMessage.attackStatus);
-            this.aTTackerStatus = attackMessage.aTTackerStatus;
+            this.attackerStatus = attackMessage.attackerStatus;
         }
-        public AttackMessage(AttackStatus attackStatus,ActorStatus aTTackerStatus)
+        public AttackMessage(AttackStatus attackStatus,ActorStatus attackerStatus)
         {
             this.attackStatus = attackStatus;
-            this.aTTackerStatus = aTTackerStatus;
+            this.attackerStatus = attackerStatus;
         }
     }
     //准备被攻击

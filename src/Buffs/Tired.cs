@@ -34,8 +34,8 @@ namespace Buffs
                     // The amount removed is stored so the same amount can be restored later.
                     // Example: atk 25 gives tiredCounts 12 and atk 13; restoring adds back 12 to
                     // reach 25.
-                    tiredCounts = (int)(attackMessage.aTTackerStatus.atk * effect);
-                    attackMessage.aTTackerStatus.atk -= tiredCounts;
+                    tiredCounts = (int)(attackMessage.attackerStatus.atk * effect);
+                    attackMessage.attackerStatus.atk -= tiredCounts;
                     attackMessage.attackStatus.atk -= tiredCounts;
                     Debug.Log("atk下降");
                     isTired = true;
@@ -48,7 +48,7 @@ namespace Buffs
             {
                 if (isTired)
                 {
-                    attackMessage.aTTackerStatus.atk += tiredCounts;
+                    attackMessage.attackerStatus.atk += tiredCounts;
                     attackMessage.attackStatus.atk += tiredCounts;
                     Debug.Log("atk回复");
                     isTired = false;

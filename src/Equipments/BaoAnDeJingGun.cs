@@ -38,10 +38,10 @@ namespace Equipments
                 // effect holds the total already added, so a non-crit can undo the whole streak at
                 // once.
                 effect += 0.1f*counts;
-                hittedMessage.aTTackerStatus.critRate += 0.1f*counts;
+                hittedMessage.attackerStatus.critRate += 0.1f*counts;
             }else if(hittedMessage.isHit && !hittedMessage.isDodge && !hittedMessage.isCrit)
             {
-                hittedMessage.aTTackerStatus.critRate -= effect;
+                hittedMessage.attackerStatus.critRate -= effect;
                 effect = 0;
             }
         }

@@ -50,8 +50,8 @@ namespace Equipments
             {
                 // Clears the holder's status, not attackStatus, so any copy made for the current
                 // attack keeps the bonus.
-                attackResultMessage.aTTackerStatus.criticalChance -= critChanceAccumulated;
-                attackResultMessage.aTTackerStatus.critRate -= critRateAccumulated;
+                attackResultMessage.attackerStatus.criticalChance -= critChanceAccumulated;
+                attackResultMessage.attackerStatus.critRate -= critRateAccumulated;
                 critChanceAccumulated = 0;
                 critRateAccumulated = 0;
             }

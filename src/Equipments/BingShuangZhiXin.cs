@@ -49,7 +49,7 @@ namespace Equipments
                 if (counter == goal)
                 {
                     // The penalty lands on the attacker at once, not on the holder's next hit.
-                    hittedMessage.aTTackerStatus.buffs[4].AddTTL(1);
+                    hittedMessage.attackerStatus.buffs[4].AddTTL(1);
                     counter = 0;
                 }
             }

@@ -36,7 +36,7 @@ namespace Equipments
             {
                 // A 200 damage hit becomes 300 with 1 copy and 400 with 2 copies.
                 hittedMessage.damage += hittedMessage.damage * counts * 50 / 100;
-                hittedMessage.aTTackerStatus.buffs[(int)Buffs.BuffNames.Tired].AddTTL(counts);
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Tired].AddTTL(counts);
                 turnCounter = 0;
             }
         }

@@ -16,7 +16,7 @@ namespace Equipments
         {
             // Checks the attacker's own Agile buff, not the enemy's. With 400 max HP and 2 copies,
             // this adds 8 damage.
-            if(hittedMessage.aTTackerStatus.buffs[(int)Buffs.BuffNames.Swift].isHasTTL())
+            if(hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Swift].isHasTTL())
             {
                 hittedMessage.damage += hittedMessage.defenderStatus.maxHP * counts / 100;
             }

@@ -22,7 +22,7 @@ namespace Equipments
         public override void SkillJudgeWhileAttackFinish(AttackResultMessage attackResultMessage)
         {
             // The comparison is strict, so equal HP adds nothing.
-            if(attackResultMessage.isHit&&!attackResultMessage.isDodge && attackResultMessage.defenderStatus.nowHP > attackResultMessage.aTTackerStatus.nowHP)
+            if(attackResultMessage.isHit&&!attackResultMessage.isDodge && attackResultMessage.defenderStatus.nowHP > attackResultMessage.attackerStatus.nowHP)
             {
                 attackResultMessage.defenderStatus.buffs[7].AddTTL(counts);
             }

@@ -39,12 +39,12 @@ namespace Equipments
             {
                 under60 = true;
                 // Slots 2 and 5 are left untouched on both actors.
-                hittedMessage.aTTackerStatus.buffs[0].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[1].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[3].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[4].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[6].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[7].ttl = 0;
+                hittedMessage.attackerStatus.buffs[0].ttl = 0;
+                hittedMessage.attackerStatus.buffs[1].ttl = 0;
+                hittedMessage.attackerStatus.buffs[3].ttl = 0;
+                hittedMessage.attackerStatus.buffs[4].ttl = 0;
+                hittedMessage.attackerStatus.buffs[6].ttl = 0;
+                hittedMessage.attackerStatus.buffs[7].ttl = 0;
 
                 hittedMessage.defenderStatus.buffs[0].ttl = 0;
                 hittedMessage.defenderStatus.buffs[1].ttl = 0;
@@ -58,12 +58,12 @@ namespace Equipments
             if (!under20 && hittedMessage.defenderStatus.nowHP < (int)(0.2f * hittedMessage.defenderStatus.maxHP))
             {
                 under20 = true;
-                hittedMessage.aTTackerStatus.buffs[0].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[1].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[3].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[4].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[6].ttl = 0;
-                hittedMessage.aTTackerStatus.buffs[7].ttl = 0;
+                hittedMessage.attackerStatus.buffs[0].ttl = 0;
+                hittedMessage.attackerStatus.buffs[1].ttl = 0;
+                hittedMessage.attackerStatus.buffs[3].ttl = 0;
+                hittedMessage.attackerStatus.buffs[4].ttl = 0;
+                hittedMessage.attackerStatus.buffs[6].ttl = 0;
+                hittedMessage.attackerStatus.buffs[7].ttl = 0;
 
                 hittedMessage.defenderStatus.buffs[0].ttl = 0;
                 hittedMessage.defenderStatus.buffs[1].ttl = 0;

@@ -22,7 +22,7 @@ namespace Equipments
         public override void SkillJudgeWhileHittedEnemy(HittedMessage hittedMessage)
         {
             // Equal HP takes the bonus branch. Example: defender 3000 HP with counts 2 gives +300.
-            if (hittedMessage.defenderStatus.nowHP >= hittedMessage.aTTackerStatus.nowHP)
+            if (hittedMessage.defenderStatus.nowHP >= hittedMessage.attackerStatus.nowHP)
             {
                 hittedMessage.damage += (int)(hittedMessage.defenderStatus.nowHP * 0.05f * counts);
             }

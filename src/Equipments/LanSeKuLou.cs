@@ -32,15 +32,15 @@ namespace Equipments
         {
             if (!isTriggered)
             {
-                hittedMessage.aTTackerStatus.atk += 100 * counts;
+                hittedMessage.attackerStatus.atk += 100 * counts;
                 hittedMessage.attackStatus.atk += 100 * counts;
-                hittedMessage.aTTackerStatus.maxHP -= 500 * counts;
+                hittedMessage.attackerStatus.maxHP -= 500 * counts;
                 // Example: maxHP 1200 with counts 3 gives -300, which is clamped to 1 so the actor
                 // keeps a positive max HP.
-                hittedMessage.aTTackerStatus.maxHP = hittedMessage.aTTackerStatus.maxHP < 1 ? 1 : hittedMessage.aTTackerStatus.maxHP;
+                hittedMessage.attackerStatus.maxHP = hittedMessage.attackerStatus.maxHP < 1 ? 1 : hittedMessage.attackerStatus.maxHP;
                 // nowHP is set to the new max, not reduced by the same amount. This also heals any
                 // damage taken so far.
-                hittedMessage.aTTackerStatus.nowHP = hittedMessage.aTTackerStatus.maxHP;
+                hittedMessage.attackerStatus.nowHP = hittedMessage.attackerStatus.maxHP;
                 isTriggered = true;
             }    
         }

@@ -18,7 +18,7 @@ namespace Equipments
             {
                 // Heals by a share of the damage dealt, cut to a whole number. A 150 damage hit
                 // with 2 copies heals 15.
-                attackResultMessage.aTTackerStatus.ChangeNowHp((int)(0.05f * counts * attackResultMessage.damage));
+                attackResultMessage.attackerStatus.ChangeNowHp((int)(0.05f * counts * attackResultMessage.damage));
             }
         }
     }

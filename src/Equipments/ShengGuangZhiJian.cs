@@ -33,7 +33,7 @@ namespace Equipments
             {
                 // Example: counts 2 and damage 500 heals 200. This adds up past 100% once counts
                 // is 5 or more.
-                attackResultMessage.aTTackerStatus.ChangeNowHp((int)(0.2f * counts * attackResultMessage.damage));
+                attackResultMessage.attackerStatus.ChangeNowHp((int)(0.2f * counts * attackResultMessage.damage));
             }
         }
     }

@@ -43,7 +43,7 @@ namespace Equipments
             {
                 isTriggered = false;
                 // The holder's next attack has used the bonus, so it is taken back.
-                attackResultMessage.aTTackerStatus.criticalChance -= effect;
+                attackResultMessage.attackerStatus.criticalChance -= effect;
                 effect = 0;
             }
 

@@ -27,7 +27,7 @@ namespace Equipments
                 hittedMessage.damage += (int)((0.05f + 0.007f * counts) * hittedMessage.defenderStatus.maxHP);
                 // The self-cost does not scale with counts. (int) truncates toward zero, so below
                 // 20 HP the cost is 0.
-                hittedMessage.aTTackerStatus.ChangeNowHp((int)(-0.05f * hittedMessage.aTTackerStatus.nowHP));
+                hittedMessage.attackerStatus.ChangeNowHp((int)(-0.05f * hittedMessage.attackerStatus.nowHP));
             }
         }
     }

@@ -21,7 +21,7 @@ namespace Equipments
         {
             // This does not check for a landed hit. Example: counts 3 and maxHP 2000 gives
             // (int)120 = 120.
-            hittedMessage.damage += (int)(0.02f * counts * hittedMessage.aTTackerStatus.maxHP);
+            hittedMessage.damage += (int)(0.02f * counts * hittedMessage.attackerStatus.maxHP);
         }
     }
 }

@@ -35,16 +35,16 @@ namespace Equipments
         /// </summary>
         public override void SkillJudgeWhileReadyToAttack(AttackMessage attackMessage)
         {
-            if (attackMessage.aTTackerStatus.buffs[3].isHasTTL() && !isTriggered)
+            if (attackMessage.attackerStatus.buffs[3].isHasTTL() && !isTriggered)
             {
-                attackMessage.aTTackerStatus.criticalChance += 0.07f * counts;
+                attackMessage.attackerStatus.criticalChance += 0.07f * counts;
                 // attackStatus is changed together with the actor so the attack being built uses
                 // the same chance.
                 attackMessage.attackStatus.criticalChance += 0.07f * counts;
                 isTriggered = true;
-            }else if(!attackMessage.aTTackerStatus.buffs[3].isHasTTL() && isTriggered)
+            }else if(!attackMessage.attackerStatus.buffs[3].isHasTTL() && isTriggered)
             {
-                attackMessage.aTTackerStatus.criticalChance -= 0.07f * counts;
+                attackMessage.attackerStatus.criticalChance -= 0.07f * counts;
                 attackMessage.attackStatus.criticalChance -= 0.07f * counts;
                 isTriggered = false;
             }
