@@ -56,8 +56,8 @@ public class BattleMainControl : MonoBehaviour
 
     private void ActorInit()
     {
-        // BuffInit fills indices 0 to 7, so BuffNames needs at least eight names. checkUndying
-        // indexes by (int)BuffNames.Undying, so slot order must follow the enum order.
+        // BuffInit puts each buff at the index of its BuffNames value, so the arrays hold one
+        // slot per name.
         int buffNumber = System.Enum.GetNames(typeof(Buffs.BuffNames)).Length;
 
         // equipments
@@ -107,14 +107,14 @@ public class BattleMainControl : MonoBehaviour
 
     private void BuffInit(Buffs.Buff[] buffs)
     {
-        buffs[0] = new Buffs.Blooding(0);
-        buffs[1] = new Buffs.Poisoning(0);
-        buffs[2] = new Buffs.Undying(0);
-        buffs[3] = new Buffs.Tired(0);
-        buffs[4] = new Buffs.Dizzying(0);
-        buffs[5] = new Buffs.Swift(0);
-        buffs[6] = new Buffs.Fragile(0);
-        buffs[7] = new Buffs.Injured(0);
+        buffs[(int)Buffs.BuffNames.Blooding] = new Buffs.Blooding(0);
+        buffs[(int)Buffs.BuffNames.Poisoning] = new Buffs.Poisoning(0);
+        buffs[(int)Buffs.BuffNames.Undying] = new Buffs.Undying(0);
+        buffs[(int)Buffs.BuffNames.Tired] = new Buffs.Tired(0);
+        buffs[(int)Buffs.BuffNames.Dizzying] = new Buffs.Dizzying(0);
+        buffs[(int)Buffs.BuffNames.Swift] = new Buffs.Swift(0);
+        buffs[(int)Buffs.BuffNames.Fragile] = new Buffs.Fragile(0);
+        buffs[(int)Buffs.BuffNames.Injured] = new Buffs.Injured(0);
     }
 
     public void SkillJudgeWhenBattleBegin()

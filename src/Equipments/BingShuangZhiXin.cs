@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// +400 max HP per copy. Every goal-th landed hit taken adds 1 to the attacker's slot 4 count.
+    /// +400 max HP per copy. Every goal-th landed hit taken adds 1 to the attacker's Dizzying count.
     /// </summary>
     public class BingShuangZhiXin : Equipment
     {
@@ -49,7 +49,7 @@ namespace Equipments
                 if (counter == goal)
                 {
                     // The penalty lands on the attacker at once, not on the holder's next hit.
-                    hittedMessage.attackerStatus.buffs[4].AddTTL(1);
+                    hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Dizzying].AddTTL(1);
                     counter = 0;
                 }
             }

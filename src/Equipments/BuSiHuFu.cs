@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Equipments
 {
     /// <summary>
-    /// Adds 3 to the holder's slot 2 count at battle start. The amount does not depend on counts.
+    /// Adds 3 to the holder's Undying count at battle start. The amount does not depend on counts.
     /// </summary>
     public class BuSiHuFu : Equipment
     {
@@ -20,7 +20,7 @@ namespace Equipments
 
         public override void SkillJudgeWhenBattleBegin(Actor.ActorStatus actorStatus)
         {
-            actorStatus.buffs[2].AddTTL(3);
+            actorStatus.buffs[(int)Buffs.BuffNames.Undying].AddTTL(3);
         }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Equipments
 {
     /// <summary>
-    /// The first time it checks and the defender's slot 1 count is above 0, this hit gets +0.3 crit
+    /// The first time it checks and the defender's Poisoning count is above 0, this hit gets +0.3 crit
     /// chance and +0.3 critRate. It does not repeat until Reset.
     /// </summary>
     public class DuYa : Equipment
@@ -27,7 +27,7 @@ namespace Equipments
 
         public override void SkillJudgeWhileHittedEnemy(HittedMessage hittedMessage)
         {
-            if (!isTakingEffect && hittedMessage.defenderStatus.buffs[1].isHasTTL())
+            if (!isTakingEffect && hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].isHasTTL())
             {
                 // Only attackStatus changes, not the attacker's own status, so the bonus applies
                 // to this attack alone. counts does not scale it.

@@ -6,7 +6,7 @@ namespace Equipments
 {
     /// <summary>
     /// After a landed hit, if the defender still has more current HP than the attacker, adds counts
-    /// to the defender's slot 7 count in one step, without a roll.
+    /// to the defender's Injured count in one step, without a roll.
     /// </summary>
     public class GuNaLaQuanZhang : Equipment
     {
@@ -24,7 +24,7 @@ namespace Equipments
             // The comparison is strict, so equal HP adds nothing.
             if(attackResultMessage.isHit&&!attackResultMessage.isDodge && attackResultMessage.defenderStatus.nowHP > attackResultMessage.attackerStatus.nowHP)
             {
-                attackResultMessage.defenderStatus.buffs[7].AddTTL(counts);
+                attackResultMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Injured].AddTTL(counts);
             }
         }
     }

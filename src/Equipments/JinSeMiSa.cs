@@ -5,8 +5,8 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// One-time triggers at below 60% and below 20% of the holder's max HP, each zeroing slots 0,
-    /// 1, 3, 4, 6 and 7 on both actors.
+    /// One-time triggers at below 60% and below 20% of the holder's max HP, each zeroing Blooding,
+    /// Poisoning, Tired, Dizzying, Fragile and Injured on both actors.
     /// </summary>
     public class JinSeMiSa : Equipment
     {
@@ -38,39 +38,39 @@ namespace Equipments
             if(!under60 && hittedMessage.defenderStatus.nowHP < (int)(0.6f*hittedMessage.defenderStatus.maxHP))
             {
                 under60 = true;
-                // Slots 2 and 5 are left untouched on both actors.
-                hittedMessage.attackerStatus.buffs[0].ttl = 0;
-                hittedMessage.attackerStatus.buffs[1].ttl = 0;
-                hittedMessage.attackerStatus.buffs[3].ttl = 0;
-                hittedMessage.attackerStatus.buffs[4].ttl = 0;
-                hittedMessage.attackerStatus.buffs[6].ttl = 0;
-                hittedMessage.attackerStatus.buffs[7].ttl = 0;
+                // Undying and Swift are left untouched on both actors.
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Tired].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Injured].ttl = 0;
 
-                hittedMessage.defenderStatus.buffs[0].ttl = 0;
-                hittedMessage.defenderStatus.buffs[1].ttl = 0;
-                hittedMessage.defenderStatus.buffs[3].ttl = 0;
-                hittedMessage.defenderStatus.buffs[4].ttl = 0;
-                hittedMessage.defenderStatus.buffs[6].ttl = 0;
-                hittedMessage.defenderStatus.buffs[7].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Injured].ttl = 0;
             }
             // Not an else branch: one large hit that crosses both thresholds runs both blocks in
             // the same call.
             if (!under20 && hittedMessage.defenderStatus.nowHP < (int)(0.2f * hittedMessage.defenderStatus.maxHP))
             {
                 under20 = true;
-                hittedMessage.attackerStatus.buffs[0].ttl = 0;
-                hittedMessage.attackerStatus.buffs[1].ttl = 0;
-                hittedMessage.attackerStatus.buffs[3].ttl = 0;
-                hittedMessage.attackerStatus.buffs[4].ttl = 0;
-                hittedMessage.attackerStatus.buffs[6].ttl = 0;
-                hittedMessage.attackerStatus.buffs[7].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Tired].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl = 0;
+                hittedMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Injured].ttl = 0;
 
-                hittedMessage.defenderStatus.buffs[0].ttl = 0;
-                hittedMessage.defenderStatus.buffs[1].ttl = 0;
-                hittedMessage.defenderStatus.buffs[3].ttl = 0;
-                hittedMessage.defenderStatus.buffs[4].ttl = 0;
-                hittedMessage.defenderStatus.buffs[6].ttl = 0;
-                hittedMessage.defenderStatus.buffs[7].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Blooding].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Dizzying].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].ttl = 0;
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Injured].ttl = 0;
             }
         }
     }

@@ -6,7 +6,7 @@ namespace Equipments
 {
     /// <summary>
     /// A dodge arms the item. The holder's next hit dealt then gets one chance to add 1 to the
-    /// defender's slot 4 count.
+    /// defender's Dizzying count.
     /// </summary>
     public class LangYaBang : Equipment
     {
@@ -47,7 +47,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.5f)
                     {
-                        hittedMessage.defenderStatus.buffs[4].AddTTL(1);
+                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Dizzying].AddTTL(1);
                         break;
                     }
                 }

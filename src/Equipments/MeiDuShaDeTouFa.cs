@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// On a landed hit, each copy rolls 30% on its own to add 1 to the defender's slot 3 count.
+    /// On a landed hit, each copy rolls 30% on its own to add 1 to the defender's Tired count.
     /// </summary>
     public class MeiDuShaDeTouFa : Equipment
     {
@@ -26,7 +26,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.3f)
                     {
-                        hittedMessage.defenderStatus.buffs[3].AddTTL(1);
+                        hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].AddTTL(1);
                     }
                 }
             }

@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// On a landed crit, each copy rolls 70% to add 1 to the defender's slot 0 count.
+    /// On a landed crit, each copy rolls 70% to add 1 to the defender's Blooding count.
     /// </summary>
     public class MoDaoShi : Equipment
     {
@@ -27,7 +27,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.7f)
                     {
-                        attackResultMessage.defenderStatus.buffs[0].AddTTL(1);
+                        attackResultMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Blooding].AddTTL(1);
                     }
                 }
             }

@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// Sums landed damage. The first landed hit after the total passes 1000 adds 5 to slot 7 and
+    /// Sums landed damage. The first landed hit after the total passes 1000 adds 5 to Injured and
     /// restarts the count. counts does not scale this.
     /// </summary>
     public class ShaZhuDao : Equipment
@@ -44,7 +44,7 @@ namespace Equipments
             // beyond 1000 is thrown away on reset, not carried over.
             if (hittedMessage.isHit && !hittedMessage.isDodge && damageAccumulated > 1000)
             {
-                hittedMessage.defenderStatus.buffs[7].AddTTL(5);
+                hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Injured].AddTTL(5);
                 damageAccumulated = 0;
             }
         }

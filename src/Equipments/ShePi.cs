@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// Adds 0.02 per copy to the defender's slot 1 effect, once per battle, when the first attack
+    /// Adds 0.02 per copy to the defender's Poisoning effect, once per battle, when the first attack
     /// finishes.
     /// </summary>
     public class ShePi : Equipment
@@ -32,7 +32,7 @@ namespace Equipments
             // not the attack landed.
             if (!isTakingEffect)
             {
-                attackResultMessage.defenderStatus.buffs[1].effect += 0.02f * counts;
+                attackResultMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].effect += 0.02f * counts;
                 isTakingEffect = true;
             }
         }

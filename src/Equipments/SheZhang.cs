@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// After each attack, runs the defender's slot 1 turn-start tick one extra time.
+    /// After each attack, runs the defender's Poisoning turn-start tick one extra time.
     /// </summary>
     public class SheZhang : Equipment
     {
@@ -20,9 +20,8 @@ namespace Equipments
 
         public override void SkillJudgeWhileAttackFinish(AttackResultMessage attackResultMessage)
         {
-            // This fires even on a miss. It uses up a slot 1 count and deals that tick's damage,
-            // whatever the slot 1 type does.
-            attackResultMessage.defenderStatus.buffs[1].BuffJudgeWhenTurnBegin(attackResultMessage.defenderStatus);
+            // This fires even on a miss. It uses up a Poisoning count and deals that tick's damage.
+            attackResultMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Poisoning].BuffJudgeWhenTurnBegin(attackResultMessage.defenderStatus);
         }
     }
 }

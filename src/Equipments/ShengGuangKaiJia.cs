@@ -6,7 +6,7 @@ namespace Equipments
 {
     /// <summary>
     /// +1200 max HP per copy at battle start. Every turn that begins below half HP, adds 1 each to
-    /// the holder's slot 6 and slot 3 counts.
+    /// the holder's Fragile and Tired counts.
     /// </summary>
     public class ShengGuangKaiJia : Equipment
     {
@@ -30,8 +30,8 @@ namespace Equipments
             // does.
             if(equipmentHolder.nowHP < (int)(equipmentHolder.maxHP * 0.5f))
             {
-                equipmentHolder.buffs[6].AddTTL(1);
-                equipmentHolder.buffs[3].AddTTL(1);
+                equipmentHolder.buffs[(int)Buffs.BuffNames.Fragile].AddTTL(1);
+                equipmentHolder.buffs[(int)Buffs.BuffNames.Tired].AddTTL(1);
             }
         }
     }

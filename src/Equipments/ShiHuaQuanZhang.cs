@@ -6,7 +6,7 @@ namespace Equipments
 {
     /// <summary>
     /// On a crit that landed and was not dodged, each copy rolls 50% on its own to add 1 to the
-    /// defender's slot 6 count.
+    /// defender's Fragile count.
     /// </summary>
     public class ShiHuaQuanZhang : Equipment
     {
@@ -28,7 +28,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.5f)
                     {
-                        attackResultMessage.defenderStatus.buffs[6].AddTTL(1);
+                        attackResultMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].AddTTL(1);
                     }
                 }
             }

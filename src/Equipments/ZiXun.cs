@@ -5,7 +5,7 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// In the holder's first three turns, each copy rolls 50% to add 1 to the opponent's slot 1
+    /// In the holder's first three turns, each copy rolls 50% to add 1 to the opponent's Poisoning
     /// count.
     /// </summary>
     public class ZiXun : Equipment
@@ -36,7 +36,7 @@ namespace Equipments
                 {
                     if (Random.value < 0.5f)
                     {
-                        oppositeOne.buffs[1].AddTTL(1);
+                        oppositeOne.buffs[(int)Buffs.BuffNames.Poisoning].AddTTL(1);
                     }
                 }
                 turnCounter++;

@@ -5,14 +5,14 @@ using static AttackMessages.AttackResultMessage;
 namespace Equipments
 {
     /// <summary>
-    /// Adds 0.07 crit chance per copy while the attacker's own slot 3 has a count left. It removes
+    /// Adds 0.07 crit chance per copy while the attacker's own Tired has a count left. It removes
     /// the bonus once that count is gone.
     /// </summary>
     public class ZuiQuanMiJi : Equipment
     {
         /// <summary>
         /// Marks that the bonus is on the attacker, so it is added and removed only once per change
-        /// of the slot 3 state.
+        /// of the Tired state.
         /// </summary>
         public bool isTriggered;
         public ZuiQuanMiJi(int counts) {
@@ -30,19 +30,19 @@ namespace Equipments
         }
 
         /// <summary>
-        /// Checked only when getting ready to attack, so the bonus follows slot 3 as it was at that
+        /// Checked only when getting ready to attack, so the bonus follows Tired as it was at that
         /// moment.
         /// </summary>
         public override void SkillJudgeWhileReadyToAttack(AttackMessage attackMessage)
         {
-            if (attackMessage.attackerStatus.buffs[3].isHasTTL() && !isTriggered)
+            if (attackMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Tired].isHasTTL() && !isTriggered)
             {
                 attackMessage.attackerStatus.criticalChance += 0.07f * counts;
                 // attackStatus is changed together with the actor so the attack being built uses
                 // the same chance.
                 attackMessage.attackStatus.criticalChance += 0.07f * counts;
                 isTriggered = true;
-            }else if(!attackMessage.attackerStatus.buffs[3].isHasTTL() && isTriggered)
+            }else if(!attackMessage.attackerStatus.buffs[(int)Buffs.BuffNames.Tired].isHasTTL() && isTriggered)
             {
                 attackMessage.attackerStatus.criticalChance -= 0.07f * counts;
                 attackMessage.attackStatus.criticalChance -= 0.07f * counts;
