@@ -15,11 +15,11 @@ namespace Equipments
 
         public override void SkillJudgeWhileHittedEnemy(AttackMessages.HittedMessage hittedMessage)
         {
-            var a = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
-            var b = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
+            var isTired = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
+            var isFragile = hittedMessage.defenderStatus.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
             // The enemy needs both buffs. With 500 max HP and 3 copies, 500 * 3 / 100 adds 15
             // damage.
-            if(a && b)
+            if(isTired && isFragile)
             {
                 hittedMessage.damage += hittedMessage.defenderStatus.maxHP * counts / 100;
             }

@@ -26,22 +26,22 @@ namespace Equipments
 
         public override void SkillJudgeWhenTurnBegin(Actor.ActorStatus equipmentHolder, Actor.ActorStatus oppositeOne)
         {   
-            var a = oppositeOne.buffs[(int)Buffs.BuffNames.Poisoning].isHasTTL();
-            var b = oppositeOne.buffs[(int)Buffs.BuffNames.Injured].isHasTTL();
-            var c = oppositeOne.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
-            var d = oppositeOne.buffs[(int)Buffs.BuffNames.Blooding].isHasTTL();
-            var e = oppositeOne.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
+            var isPoisoning = oppositeOne.buffs[(int)Buffs.BuffNames.Poisoning].isHasTTL();
+            var isInjured = oppositeOne.buffs[(int)Buffs.BuffNames.Injured].isHasTTL();
+            var isFragile = oppositeOne.buffs[(int)Buffs.BuffNames.Fragile].isHasTTL();
+            var isBlooding = oppositeOne.buffs[(int)Buffs.BuffNames.Blooding].isHasTTL();
+            var isTired = oppositeOne.buffs[(int)Buffs.BuffNames.Tired].isHasTTL();
             // Any one of the five buffs is enough to turn the bonus on.
-            var isArandStatusExsit = a||b||c||d||e;
+            var isAnyStatusActive = isPoisoning||isInjured||isFragile||isBlooding||isTired;
             
-            if(isArandStatusExsit && !isTriggered)
+            if(isAnyStatusActive && !isTriggered)
             {   
                 isTriggered = true;
                 // Two copies add 40 ATK, which is taken back on the first turn the enemy has none
                 // of the five.
                 equipmentHolder.atk += counts * 20;
             }
-            else if(isTriggered && !isArandStatusExsit)
+            else if(isTriggered && !isAnyStatusActive)
             {
                 isTriggered = false;
                 equipmentHolder.atk -= counts * 20;
