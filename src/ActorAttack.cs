@@ -65,7 +65,7 @@ public class ActorAttack : MonoBehaviour
         AttackMessages.AttackStatus attackStatus = readyToBeHitMessage.attackStatus;
         Actor.ActorStatus defenderActorStatus = gameObject.GetComponent<Actor.ActorStatus>();
         // judge whether the defender dodged the attack
-        bool isDodge = UnityEngine.Random.value < defenderActorStatus.ddg ? true : false;
+        bool isDodge = UnityEngine.Random.value < defenderActorStatus.ddg;
         // damage = att - def
         int damage = (int)(attackStatus.atk * (readyToBeHitMessage.isCrit ? attackStatus.critRate : 1) - defenderActorStatus.def);
 

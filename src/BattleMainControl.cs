@@ -220,8 +220,8 @@ public class BattleMainControl : MonoBehaviour
     {
         // judge the attack is hit or is a miss and is a critical or not
         // true means hit
-        bool isHit = UnityEngine.Random.value < attackMessage.attackStatus.hitRate ? true : false;
-        bool isCrit = UnityEngine.Random.value < attackMessage.attackStatus.criticalChance ? true : false;
+        bool isHit = UnityEngine.Random.value < attackMessage.attackStatus.hitRate;
+        bool isCrit = UnityEngine.Random.value < attackMessage.attackStatus.criticalChance;
 
         bool isDizzy = attackMessage.attackerStatus.isDizzy;
 

@@ -50,7 +50,7 @@ public class PlayerSelectionManager : MonoBehaviour
                 for (int i = 0; i < tmpEquip.counts; i++)
                 {
                     BackpackItemChoosable choosabelItem =
-                        (BackpackItemChoosable)Instantiate(itemPrefab,
+                        Instantiate(itemPrefab,
                         Vector3.zero, Quaternion.identity);
                     choosabelItem.SetInfo(0, tmpEquip.name, tmpEquip.description);
                     // Passing false keeps the prefab's local layout instead of its world position
